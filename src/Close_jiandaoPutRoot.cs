@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class Close_jiandaoPutRoot : baseGuizi {
+
+    void OnEnable()
+    {
+        SQLManager.GetInstance().ChangePutItemState("jiandao", LevelInGame, sceneInGame, false);
+    }
+	
+}

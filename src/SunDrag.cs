@@ -1,0 +1,37 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class SunDrag : baseGuizi,IBeginDragHandler ,IDragHandler,IEndDragHandler
+{
+    
+    public Transform sun;
+    
+    public void OnBeginDrag(PointerEventData eventData)
+    {
+    }
+
+    public void OnDrag(PointerEventData eventData)
+    {
+        // The sun snaps to whatever object is under the pointer; this needs a raycast hit, or
+        // gameObject is null.
+        sun.position = eventData.pointerCurrentRaycast.gameObject.transform.position;
+    }
+
+    public void OnEndDrag(PointerEventData eventData)
+    {
+        sun.position = eventData.pointerCurrentRaycast.gameObject.transform.position;
+    }
+
+    
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
