@@ -8,6 +8,7 @@ public class SceneLoadManager : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        instance = this;
         // A video is shown only when one is ready and the level is above 0. Otherwise the scene
         // loads after a one-second wait.
         if (ad_script.GetInstance().theVideoIsOK && GameManager.cur_level > 0)

@@ -8,6 +8,7 @@ public class SceneLoadManager2 : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        instance = this;
         // Unused assets are released before the one-second wait.
         Resources.UnloadUnusedAssets();
 

@@ -1,0 +1,76 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is one world: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from a fresh world with a fresh data folder.</summary>
+public abstract class World : IDisposable
+{
+    protected readonly string DataFolder = Path.Combine(Path.GetTempPath(), "escape-game-tests", Guid.NewGuid().ToString("N"));
+
+    protected World()
+    {
+        Host.Reset(DataFolder);
+        GameManager.cur_level = 1;
+        GameManager.Max_level = 1;
+        GameManager.isChinaAPP = false;
+        GameManager.isDead = 0;
+        GameManager.updata_apkURL = string.Empty;
+        // No test reaches the fixed address GameManager names.
+        GameManager.updataURL = "http://127.0.0.1:9/";
+        GameScene.RegisterPanels();
+    }
+
+    public void Dispose()
+    {
+        Host.Reset(DataFolder);
+    }
+
+    protected static GameObject Node(GameObject root, string path) { return GameScene.Node(root, path); }
+
+    protected static T Add<T>(GameObject root, string path = "") where T : Component { return GameScene.Add<T>(root, path); }
+
+    protected static void Click(GameObject root, string path)
+    {
+        Assert.True(Host.Click(root.transform.Find(path).gameObject), "click " + path);
+        Host.Step();
+    }
+
+    protected static Transform[] Children(GameObject root, params string[] paths)
+    {
+        return Array.ConvertAll(paths, p => Node(root, p).transform);
+    }
+
+    /// <summary>An inactive object whose components wake when Start(root) activates it, as a scene load does.</summary>
+    protected static GameObject Inactive(string name)
+    {
+        GameObject go = new GameObject(name);
+        go.SetActive(false);
+        return go;
+    }
+
+    protected static void Start(GameObject root)
+    {
+        root.SetActive(true);
+        Host.Step();
+    }
+
+    protected static GameObject Opened(baseGuizi puzzle)
+    {
+        GameObject open = Node(puzzle.gameObject.transform.root.gameObject, "opened");
+        open.SetActive(false);
+        puzzle.完成后要打开的物体列表 = new[] { open };
+        puzzle.saveOpenInfoKey = puzzle.GetType().Name;
+        return open;
+    }
+
+    protected static bool Solved(baseGuizi puzzle)
+    {
+        bool shown = puzzle.完成后要打开的物体列表[0].activeSelf;
+        Assert.Equal(shown, !puzzle.GetCanOp());
+        return shown;
+    }
+}
