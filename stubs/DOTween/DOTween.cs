@@ -140,14 +140,15 @@ namespace DG.Tweening
             return Vector(t, duration, () => t.localPosition, v => t.localPosition = v, _ => endValue);
         }
 
+        /// <summary>Moves one axis only; the others stay free for other tweens.</summary>
         public static Tweener DOLocalMoveX(this Transform t, float endValue, float duration)
         {
-            return Vector(t, duration, () => t.localPosition, v => t.localPosition = v, f => new Vector3(endValue, f.y, f.z));
+            return Vector(t, duration, () => t.localPosition, v => t.localPosition = new Vector3(v.x, t.localPosition.y, t.localPosition.z), f => new Vector3(endValue, f.y, f.z));
         }
 
         public static Tweener DOLocalMoveY(this Transform t, float endValue, float duration)
         {
-            return Vector(t, duration, () => t.localPosition, v => t.localPosition = v, f => new Vector3(f.x, endValue, f.z));
+            return Vector(t, duration, () => t.localPosition, v => t.localPosition = new Vector3(t.localPosition.x, v.y, t.localPosition.z), f => new Vector3(f.x, endValue, f.z));
         }
 
         public static Tweener DOScale(this Transform t, Vector3 endValue, float duration)
