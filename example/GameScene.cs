@@ -111,6 +111,7 @@ public static class GameScene
         Add<Text>(panel, "showText").gameObject.AddComponent<ShowText>();
         GameObject items = Node(panel, "mask/itemRoot/root/Viewport/root");
         GameObject slot = Node(panel, "item");
+        slot.AddComponent<Button>();
         Add<Image>(slot, "daoju").gameObject.SetActive(false);
         Add<Image>(slot, "Image_jihuo").gameObject.SetActive(false);
         slot.SetActive(false);

@@ -24,7 +24,6 @@ public static class Program
         JianPan jianPan = keypad.AddComponent<JianPan>();
         jianPan.t = GameScene.Add<Text>(keypad, "screen");
         jianPan.ans = "1234";
-        jianPan.input = string.Empty;
         string[] keys = { "0", "1", "2", "3", "4", "5", "6", "7", "8", "9", "-", "+" };
         jianPan.buts = new Transform[keys.Length];
         for (int i = 0; i < keys.Length; i++)

@@ -39,6 +39,19 @@ public abstract class World : IDisposable
         Host.Step();
     }
 
+    /// <summary>The game scene started with these items saved in the bag, on an empty scene1 panel.</summary>
+    protected static gameSceneManager Game(params string[] items)
+    {
+        foreach (string item in items)
+        {
+            SQLManager.GetInstance().AddItem(item, 1, 1);
+        }
+        GameScene.Prefab("1/scene1").AddComponent<scenePanel_common>();
+        gameSceneManager game = GameScene.Build();
+        Host.Step();
+        return game;
+    }
+
     protected static Transform[] Children(GameObject root, params string[] paths)
     {
         return Array.ConvertAll(paths, p => Node(root, p).transform);

@@ -58,6 +58,7 @@ namespace UnityEngine
         {
             var c = (Component)Activator.CreateInstance(type, true);
             c.m_GameObject = this;
+            Cloner.InitSerialized(c);
             m_Components.Add(c);
             if (c is Behaviour b && activeInHierarchy) World.Wake(b);
             return c;

@@ -79,11 +79,12 @@ namespace UnityEngine
             if (scenes.TryGetValue(scene, out var build)) build();
         }
 
-        /// <summary>A player's click: the object must be active and carry an interactable Button.</summary>
+        /// <summary>A player's click: the object must be active, hit by raycasts and carry an interactable Button.</summary>
         public static bool Click(GameObject target)
         {
             var button = target ? target.GetComponent<Button>() : null;
-            if (button == null || !target.activeInHierarchy || !button.enabled || !button.interactable)
+            var graphic = target ? target.GetComponent<Graphic>() : null;
+            if (button == null || !target.activeInHierarchy || !button.enabled || !button.interactable || (graphic != null && !graphic.raycastTarget))
             {
                 Debug.Log("Click ignored: " + (target ? target.name : "null"));
                 return false;

@@ -2,14 +2,13 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class KeypadTests : World
+public class CodePuzzleTests : World
 {
     JianPan Keypad(GameObject root)
     {
         JianPan pad = Add<JianPan>(root);
         pad.t = Add<Text>(root, "t");
         pad.ans = "42";
-        pad.input = string.Empty;
         pad.buts = Children(root, "4", "2", "7", "-", "+");
         Opened(pad);
         return pad;
@@ -32,10 +31,7 @@ public class KeypadTests : World
         Click(root, "+");
         Assert.True(Solved(pad));
     }
-}
 
-public class CodePuzzleTests : World
-{
     [Fact]
     public void TwoFieldCodeSwitchesFieldsAndSolvesOnce()
     {
