@@ -52,6 +52,18 @@ public abstract class World : IDisposable
         return game;
     }
 
+    /// <summary>Opens the bag if it is closed and selects the item's slot, as the player does.</summary>
+    protected static void Select(string item)
+    {
+        GameObject ui = GameObject.Find("Canvas_ui/Root/uiPanel");
+        if (!ui.transform.Find("mask/itemRoot").gameObject.activeSelf)
+        {
+            Click(ui, "beibao");
+            Host.Run(0.3f);
+        }
+        Click(ui, "mask/itemRoot/root/Viewport/root/" + item);
+    }
+
     protected static Transform[] Children(GameObject root, params string[] paths)
     {
         return Array.ConvertAll(paths, p => Node(root, p).transform);
