@@ -22,7 +22,15 @@ public abstract class World : IDisposable
         // No test reaches the fixed address GameManager names.
         GameManager.updataURL = "http://127.0.0.1:9/";
         GameScene.RegisterPanels();
+        foreach (string path in new[] { "help/helpPanel", "Prefabs/public/storePanel", "Prefabs/public/setingPanel", "Prefabs/public/deadheiping",
+            "Prefabs/public/NoNetPanel", "Prefabs/public/gotoChina", "Prefabs/public/upDataPanel" })
+        {
+            Node((GameObject)Resources.Load(path), path.Replace('/', '.'));
+        }
     }
+
+    /// <summary>Whether a panel made from the prefab at path is open (its marker child is active).</summary>
+    protected static bool Shown(string path) { return GameObject.Find(path.Replace('/', '.')) != null; }
 
     public void Dispose()
     {
