@@ -299,4 +299,109 @@ public class GameTests : World
         Assert.False(UI("uiPanel/Button_removeAD").activeSelf);
         Assert.False(ad_script.GetInstance().bannerShow);
     }
+
+    [Fact]
+    public void UpdateCheckReadsTheConfigFromALoopbackServer()
+    {
+        var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        using (var server = new System.Net.HttpListener())
+        {
+            server.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            server.Start();
+            var serving = System.Threading.Tasks.Task.Run(() =>
+            {
+                for (int i = 0; i < 3; i++)
+                {
+                    var context = server.GetContext();
+                    byte[] body = System.Text.Encoding.UTF8.GetBytes(context.Request.Url.AbsolutePath.EndsWith("/201.txt") ? "2\r\nhttp://127.0.0.1/game.apk\r\n" : "");
+                    context.Response.OutputStream.Write(body, 0, body.Length);
+                    context.Response.Close();
+                }
+            });
+            GameManager.updataURL = "http://127.0.0.1:" + port;
+            Game();
+            Host.Step();
+            Assert.Equal("http://127.0.0.1/game.apk", GameManager.updata_apkURL);
+            WX_ZFB_PayManager pay = WX_ZFB_PayManager.GetInstance();
+            pay.onReqGetVersion("2");
+            Host.Step();
+            Assert.False(Shown("Prefabs/public/upDataPanel"));
+            pay.onReqGetVersion("1");
+            Host.Step();
+            Assert.True(Shown("Prefabs/public/upDataPanel"));
+            Assert.True(serving.Wait(5000));
+        }
+    }
+
+    [Fact]
+    public void NoNetworkOpensOnePanelAndAChineseFirstRunOpensTheChinaPanel()
+    {
+        Host.SetReachability(NetworkReachability.NotReachable);
+        Host.SetLanguage(SystemLanguage.ChineseSimplified);
+        Game();
+        Host.Run(1.5f);
+        Assert.False(Shown("Prefabs/public/NoNetPanel"));
+        Host.Run(3f);
+        Assert.True(Shown("Prefabs/public/NoNetPanel"));
+        int panels = 0;
+        foreach (Transform t in Root) if (t.Find("Prefabs.public.NoNetPanel") != null) panels++;
+        Assert.Equal(1, panels);
+        Assert.False(Shown("Prefabs/public/gotoChina"));
+        Host.Run(300f, 0.5f);
+        Assert.True(Shown("Prefabs/public/gotoChina"));
+        Assert.Equal(1, PlayerPrefs.GetInt("isInChina"));
+    }
+
+    [Fact]
+    public void AdTimerIsSetAndCancelledTheBannerHidesGoingHomeAndAdRemovalStopsAds()
+    {
+        Host.SetPlatform(RuntimePlatform.Android);
+        gameSceneManager game = Game();
+        Host.Step();
+        Assert.Contains("Advertisement.Initialize YOUR_ANDROID_GAME_ID", Host.Logs);
+        FieldInfo timer = typeof(GameManager).GetField("TimerID", BindingFlags.NonPublic | BindingFlags.Instance);
+        Assert.NotEqual(0, (int)timer.GetValue(GameManager.GetInstance()));
+        Assert.True(ad_script.GetInstance().bannerShow);
+        Object.Destroy(game.gameObject);
+        Host.Step();
+        Assert.Equal(0, (int)timer.GetValue(GameManager.GetInstance()));
+        GameManager.GetInstance().goHome();
+        Assert.False(ad_script.GetInstance().bannerShow);
+        Host.Step();
+        Assert.Equal("loading", Host.LoadedScene);
+        GameManager.GetInstance().RestoreAds();
+        GameManager.GetInstance().loadOver();
+        Assert.False(ad_script.GetInstance().bannerShow);
+        Assert.True(ad_script.GetInstance().noAds());
+    }
+
+    [Fact]
+    public void AchievementIconsToggleCloseDestroysAndTheAchievementFileIsSet()
+    {
+        GameObject panel = Inactive("Achievement");
+        Node(panel, "root/close");
+        Achievement achievement = Add<Achievement>(panel);
+        achievement.achieve = Children(panel, "root/a1");
+        Transform icon = Node(panel, "root/a1/mask/icon").transform;
+        icon.localPosition = new Vector3(0, 50, 0);
+        WRText record = Add<WRText>(panel, "record");
+        Start(panel);
+        Click(panel, "root/a1");
+        Host.Run(0.4f);
+        Assert.Equal(0f, icon.localPosition.y);
+        Click(panel, "root/a1");
+        Host.Run(0.4f);
+        Assert.Equal(50f, icon.localPosition.y);
+        string file = System.IO.Path.Combine(DataFolder, "MyData.txt");
+        Assert.Equal(new[] { "0", "0", "0", "0", "0", "0", "0" }, System.IO.File.ReadAllLines(file));
+        record.SetInfo(3);
+        Assert.True(record.GetInfo(3));
+        Assert.False(record.GetInfo(2));
+        Assert.Equal("1", System.IO.File.ReadAllLines(file)[3]);
+        Click(panel, "root/close");
+        Assert.True(panel == null);
+    }
 }

@@ -108,6 +108,9 @@ public class ItemPuzzleTests : World
         GameObject scene = Inactive("scene3");
         putItem_op_canGet_hualun slots = Slots(scene);
         Start(scene);
+        Select("item");
+        Click(scene, "slots/btn/1");
+        Assert.False(scene.transform.Find("slots/itemRoot/1").gameObject.activeSelf);
         Select("b");
         Click(scene, "slots/btn/1");
         Assert.Equal("b,null", SQLManager.GetInstance().GetPutItemState_canGet("slots", 1, 3));
