@@ -102,7 +102,6 @@ public class PurchaseManager : MonoBehaviour
                 return;
             }
         }
-        BuyFail(productID);
     }
 
     public void BuyFail(string info)
