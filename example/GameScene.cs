@@ -58,22 +58,14 @@ public static class GameScene
         Add<Text>(box, "message");
         Node(box, "close");
         box.AddComponent<messageShow>();
-        GameObject tip = Prefab("Prefabs/public/tipPanel");
-        Add<Text>(tip, "Text");
-        tip.AddComponent<showTipPanel>();
-        GameObject tipNew = Prefab("Prefabs/public/tipPanel_new");
-        Add<Text>(tipNew, "Text");
-        tipNew.AddComponent<showTipPanel_new>();
-        GameObject talk = Prefab("Prefabs/public/talkPanel");
-        Add<Text>(talk, "Text");
-        talk.AddComponent<readMessagePanel>();
-        GameObject sele = Prefab("Prefabs/public/selePanel");
-        Add<Text>(sele, "Text");
+        TextPanel<showTipPanel>("Prefabs/public/tipPanel");
+        TextPanel<showTipPanel_new>("Prefabs/public/tipPanel_new");
+        TextPanel<readMessagePanel>("Prefabs/public/talkPanel");
+        GameObject sele = TextPanel<readSeleInfoPanel>("Prefabs/public/selePanel");
         for (int i = 1; i <= 4; i++)
         {
             Node(sele, "sele" + i);
         }
-        sele.AddComponent<readSeleInfoPanel>();
         GameObject pay = Prefab("Prefabs/public/WX_ZFB_payPanel");
         Add<Text>(pay, "root/tt");
         foreach (string name in new[] { "WXBtn", "ZFBBtn", "bg", "closeBtn" })
@@ -81,6 +73,15 @@ public static class GameScene
             Node(pay, "root/" + name);
         }
         pay.AddComponent<WX_ZFB_payPanel>();
+    }
+
+    /// <summary>A panel prefab showing its text in a child "Text".</summary>
+    private static GameObject TextPanel<T>(string path) where T : Component
+    {
+        GameObject panel = Prefab(path);
+        Add<Text>(panel, "Text");
+        panel.AddComponent<T>();
+        return panel;
     }
 
     /// <summary>Canvas_scene/PanelRoot, whose first child is the container scene panels slide in.</summary>

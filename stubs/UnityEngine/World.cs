@@ -134,13 +134,15 @@ namespace UnityEngine
             Time.time += dt;
             foreach (var b in Behaviours())
                 if (!b.m_Started && b.isActiveAndEnabled && !b.m_Destroyed) { b.m_Started = true; Call(b, "Start"); }
-            foreach (var b in Behaviours())
+            // What Start made or woke has not started, so it waits for the next frame's Update anyway.
+            var live = Behaviours();
+            foreach (var b in live)
             {
                 if (!b.isActiveAndEnabled || b.m_Destroyed) continue;
                 if (b is Rigidbody2D body) body.Simulate(dt);
                 if (b.m_Started) Call(b, "FixedUpdate");
             }
-            foreach (var b in Behaviours())
+            foreach (var b in live)
                 if (b.m_Started && b.isActiveAndEnabled && !b.m_Destroyed) Call(b, "Update");
 
             for (int i = 0; i < invokes.Count; i++)
