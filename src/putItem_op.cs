@@ -10,6 +10,7 @@ public class putItem_op : baseGuizi
     public string useItems;
     [Tooltip("放入的道具显示在这里，为空时是子物体 itemRoot")]
     public Transform itemRoot;
+    private string[] names;
 
     void Start()
     {
@@ -17,7 +18,7 @@ public class putItem_op : baseGuizi
         {
             itemRoot = transform.Find("itemRoot");
         }
-        string[] names = useItems.Split(',');
+        names = useItems.Split(',');
         for (int i = 0; i < names.Length; i++)
         {
             if (SQLManager.GetInstance().GetPutItemState(names[i], LevelInGame, sceneInGame))
@@ -36,7 +37,7 @@ public class putItem_op : baseGuizi
     void Click(Transform tr)
     {
         GameObject obj = gameSceneManager.instance.GetSelectOBJ();
-        if (obj == null || !CanPut() || System.Array.IndexOf(useItems.Split(','), obj.name) < 0)
+        if (obj == null || !CanPut() || System.Array.IndexOf(names, obj.name) < 0)
         {
             return;
         }
@@ -45,7 +46,6 @@ public class putItem_op : baseGuizi
         SQLManager.GetInstance().ChangePutItemState(itemName, LevelInGame, sceneInGame, true);
         gameSceneManager.instance.useItem(itemName, true);
         OnPut();
-        string[] names = useItems.Split(',');
         for (int i = 0; i < names.Length; i++)
         {
             if (!SQLManager.GetInstance().GetPutItemState(names[i], LevelInGame, sceneInGame))
