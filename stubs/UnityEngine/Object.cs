@@ -35,15 +35,12 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Instantiate(original, null, false, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Cloner.Instantiate(original, parent, false, null); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Cloner.Instantiate(original, parent, worldPositionStays, null); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
             var clone = Cloner.Instantiate(original, parent, true, position);
             Cloner.TransformOf(clone).rotation = rotation;
             return (T)clone;
         }
-        public static Object Instantiate(Object original) { return Cloner.Instantiate(original, null, false, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Instantiate<Object>(original, position, rotation, parent); }
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { if (obj) World.ScheduleDestroy(obj, t); }
@@ -64,7 +61,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return m_GameObject; } }
         public Transform transform { get { return m_GameObject.transform; } }
         public override string name { get { return m_GameObject.name; } set { m_GameObject.name = value; } }
-        public string tag { get; set; }
 
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
@@ -109,8 +105,6 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) { return World.StartCoroutine(this, routine); }
         public void StopAllCoroutines() { World.StopCoroutines(this); }
         public void Invoke(string methodName, float time) { World.AddInvoke(this, methodName, time); }
-        public void CancelInvoke() { World.CancelInvokes(this, null); }
-        public void CancelInvoke(string methodName) { World.CancelInvokes(this, methodName); }
     }
 
     public class ScriptableObject : Object { }
@@ -135,7 +129,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Host.Write(message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { Host.Write("Warning: " + message); }
         public static void LogError(object message) { Host.Write("Error: " + message); }
         public static void LogException(Exception e) { Host.Write("Exception: " + e); }
     }
