@@ -100,17 +100,21 @@ public static class GameScene
         panel.SetActive(false);
         foreach (string path in new[] { "mask/root/shouqi", "mask/root/Button_dianzan", "mask/root2/Button_home", "mask/root2/more_game",
             "mask/root2/chenjiu", "mask/root2/Button_removeAD", "mask/root2/Button_voice", "Button_setting", "Button_help", "adBG",
-            "Button_vedio/Button", "Button_removeAD", "storeBtn", "look", "beibao", "openBeibao", "mask/itemRoot/huiqu", "time" })
+            "Button_vedio/Button", "Button_removeAD", "storeBtn", "look", "beibao", "openBeibao", "time" })
         {
             Add<Image>(panel, path);
         }
         Node(panel, "time").SetActive(false);
         Node(panel, "openBeibao").SetActive(false);
-        Node(panel, "mask/itemRoot").SetActive(false);
         Add<Image>(panel, "mask/root/Button_Gold");
         Add<Text>(panel, "mask/root/Button_Gold/Text");
         Add<Text>(panel, "showText").gameObject.AddComponent<ShowText>();
-        GameObject items = Node(panel, "mask/itemRoot/root/Viewport/root");
+        // The bag's scrolling mask: a second child of uiPanel named "mask", apart from the bars.
+        GameObject bagMask = new GameObject("mask");
+        bagMask.transform.SetParent(panel.transform, false);
+        Add<Image>(bagMask, "itemRoot/huiqu");
+        Node(bagMask, "itemRoot").SetActive(false);
+        GameObject items = Node(bagMask, "itemRoot/root/Viewport/root");
         GameObject slot = Node(panel, "item");
         slot.AddComponent<Button>();
         Add<Image>(slot, "daoju").gameObject.SetActive(false);

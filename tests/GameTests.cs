@@ -95,6 +95,11 @@ public class GameTests : World
         Start(home);
         Text label = UI("uiPanel/mask/root/Button_Gold/Text").GetComponent<Text>();
         Assert.Equal("X3", label.text);
+        // Closing the bag turns its own "mask" off; the bars' "mask" stays.
+        Click(UI("uiPanel"), "beibao");
+        Host.Run(0.3f);
+        Click(UI("uiPanel"), "mask/itemRoot/huiqu");
+        Host.Run(0.3f);
         int calls = 0;
         GameManager.GoldChangeCall cb = () => calls++;
         GameManager.GetInstance().AddEvent_gold(cb);

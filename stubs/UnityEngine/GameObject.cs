@@ -103,8 +103,8 @@ namespace UnityEngine
                 foreach (var root in World.Roots.ToArray())
                 {
                     if (root.name != first || !root.activeInHierarchy) continue;
-                    var t = root.transform.Find(path.Substring(cut + 1));
-                    if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+                    var t = root.transform.FindPath(path.Substring(cut + 1).Split('/'), 0, true);
+                    if (t != null) return t.gameObject;
                 }
                 return null;
             }
@@ -162,16 +162,21 @@ namespace UnityEngine
         /// <summary>Inactive children too; takes "a/b" paths.</summary>
         public Transform Find(string n)
         {
-            Transform cur = this;
             if (n.Length == 0) return this;
-            foreach (var part in n.Split('/'))
+            return FindPath(n.Split('/'), 0, false);
+        }
+
+        /// <summary>Each child named parts[i] in turn, until the rest of the path is under one (as Unity does).</summary>
+        internal Transform FindPath(string[] parts, int i, bool activeOnly)
+        {
+            if (i == parts.Length) return this;
+            foreach (var c in m_Children)
             {
-                Transform next = null;
-                foreach (var c in cur.m_Children) if (c.name == part) { next = c; break; }
-                if (next == null) return null;
-                cur = next;
+                if (c.name != parts[i] || (activeOnly && !c.gameObject.activeInHierarchy)) continue;
+                var found = c.FindPath(parts, i + 1, activeOnly);
+                if (found != null) return found;
             }
-            return cur;
+            return null;
         }
 
         public void SetParent(Transform p) { SetParent(p, true); }
