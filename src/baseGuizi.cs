@@ -15,6 +15,11 @@ public class baseGuizi : MonoBehaviour
     /// </summary>
     public GameObject CallObj;
 
+    /// <summary>
+    /// 场景面板的名字 "sceneN"；Instantiate 里（改名之前）还是 "sceneN(Clone)"。
+    /// </summary>
+    private static readonly Regex scenePanelName = new Regex("^scene([0-9]+)(\\(Clone\\))?$");
+
     private bool hasLevelInfo;
     private int levelInGame;
     private int sceneIndex;
@@ -44,7 +49,7 @@ public class baseGuizi : MonoBehaviour
     {
         levelInGame = GameManager.cur_level;
         Transform panel = GetScenePanel();
-        sceneIndex = panel == null ? 0 : int.Parse(panel.name.Substring("scene".Length));
+        sceneIndex = panel == null ? 0 : int.Parse(scenePanelName.Match(panel.name).Groups[1].Value);
         hasLevelInfo = true;
     }
 
@@ -52,7 +57,7 @@ public class baseGuizi : MonoBehaviour
     {
         for (Transform tr = transform; tr != null; tr = tr.parent)
         {
-            if (Regex.IsMatch(tr.name, "^scene[0-9]+$"))
+            if (scenePanelName.IsMatch(tr.name))
             {
                 return tr;
             }
@@ -75,6 +80,15 @@ public class baseGuizi : MonoBehaviour
     /// </summary>
     public void onOpen()
     {
+        showOpened();
+        SQLManager.GetInstance().ChangeOPState(saveOpenInfoKey, LevelInGame, sceneInGame, true);
+    }
+
+    /// <summary>
+    /// 显示完成后要打开的物体。
+    /// </summary>
+    public void showOpened()
+    {
         if (完成后要打开的物体列表 != null)
         {
             for (int i = 0; i < 完成后要打开的物体列表.Length; i++)
@@ -85,7 +99,6 @@ public class baseGuizi : MonoBehaviour
                 }
             }
         }
-        SQLManager.GetInstance().ChangeOPState(saveOpenInfoKey, LevelInGame, sceneInGame, true);
     }
 
     /// <summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 /// <summary>
@@ -23,7 +24,13 @@ public class gameSceneManager : MonoBehaviour
         {
             uiManager.instance.addItem(itemList[i]);
         }
-        showPanel("scene" + GameManager.GetInstance().GetCurScene(), true, true);
+        // 上次所在的场景面板；没有时（或是事件面板）按场景编号
+        string scene = GameManager.GetInstance().GetCurSceneTX();
+        if (!Regex.IsMatch(scene, "^scene[0-9]+$"))
+        {
+            scene = "scene" + GameManager.GetInstance().GetCurScene();
+        }
+        showPanel(scene, true, true);
         GameManager.GetInstance().loadOver();
     }
 

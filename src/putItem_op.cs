@@ -19,6 +19,15 @@ public class putItem_op : baseGuizi
             itemRoot = transform.Find("itemRoot");
         }
         names = useItems.Split(',');
+        ShowSavedItems();
+        NewEventInterface.AddOnEvent(transform, Click);
+    }
+
+    /// <summary>
+    /// 显示保存了放入状态的道具。
+    /// </summary>
+    protected virtual void ShowSavedItems()
+    {
         for (int i = 0; i < names.Length; i++)
         {
             if (SQLManager.GetInstance().GetPutItemState(names[i], LevelInGame, sceneInGame))
@@ -26,7 +35,6 @@ public class putItem_op : baseGuizi
                 itemRoot.Find(names[i]).gameObject.SetActive(true);
             }
         }
-        NewEventInterface.AddOnEvent(transform, Click);
     }
 
     protected virtual bool CanPut()

@@ -10,6 +10,13 @@ public class putItem_op_oncePut : putItem_op
         return !isOver;
     }
 
+    /// <summary>
+    /// Hualun 读取后会隐藏放入的道具，但不清除放入状态，所以开始时不显示保存的道具。
+    /// </summary>
+    protected override void ShowSavedItems()
+    {
+    }
+
     protected override void OnPut()
     {
         isOver = true;

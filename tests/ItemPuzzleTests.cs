@@ -136,11 +136,10 @@ public class ItemPuzzleTests : World
         Assert.False(scene.transform.Find("slots/itemRoot/2/a").gameObject.activeSelf);
     }
 
-    [Fact]
-    public void PulleyShowsTheItemsPutAtItsPointsAndAClickReadsAndRearmsThem()
+    /// <summary>Level 1's scene8: the pulley, its two roots and its two once-put points.</summary>
+    static void PulleyPanel()
     {
-        Game("x", "y", "z");
-        GameObject scene = Inactive("scene8");
+        GameObject scene = GameScene.Prefab("1/scene8");
         Hualun pulley = Add<Hualun>(scene, "pulley");
         pulley.closeRoot1 = Node(scene, "root1").transform;
         pulley.closeRoot2 = Node(scene, "root2").transform;
@@ -156,7 +155,16 @@ public class ItemPuzzleTests : World
         Node(scene, "pos2/hint");
         pulley.pos1 = pos1.transform;
         pulley.pos2 = pos2.transform;
-        Start(scene);
+    }
+
+    [Fact]
+    public void PulleyShowsTheItemsPutAtItsPointsAndAClickReadsAndRearmsThem()
+    {
+        gameSceneManager game = Game("x", "y", "z");
+        PulleyPanel();
+        GameObject scene = game.showPanel("scene8");
+        Host.Step();
+        putItem_op_oncePut pos1 = scene.transform.Find("pos1").GetComponent<putItem_op_oncePut>();
         Select("z");
         Click(scene, "pos1");
         Select("x");
@@ -173,6 +181,13 @@ public class ItemPuzzleTests : World
         Assert.False(scene.transform.Find("root1/z").gameObject.activeSelf);
         Assert.False(pos1.isOver);
         Assert.True(scene.transform.Find("pos1/hint").gameObject.activeSelf);
+        // The panel made again: what the pulley read is not put back.
+        Object.Destroy(scene);
+        Host.Step();
+        scene = game.showPanel("scene8");
+        Host.Step();
+        Assert.False(scene.transform.Find("root1/z").gameObject.activeSelf);
+        Assert.False(scene.transform.Find("root2/y").gameObject.activeSelf);
         Select("x");
         Click(scene, "pos1");
         Assert.True(scene.transform.Find("root1/x").gameObject.activeSelf);
@@ -182,9 +197,9 @@ public class ItemPuzzleTests : World
     public void ScissorsRootClearsTheSavedScissorsOnEnable()
     {
         SQLManager.GetInstance().ChangePutItemState("jiandao", 1, 4, true);
-        GameObject scene = Inactive("scene4");
-        Add<Close_jiandaoPutRoot>(scene, "root");
-        Start(scene);
+        gameSceneManager game = Game();
+        Add<Close_jiandaoPutRoot>(GameScene.Prefab("1/scene4"), "root");
+        game.showPanel("scene4");
         Assert.False(SQLManager.GetInstance().GetPutItemState("jiandao", 1, 4));
     }
 }

@@ -89,6 +89,15 @@ namespace UnityEngine
             return default(T);
         }
 
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            var found = new List<T>();
+            if (!includeInactive && !activeInHierarchy) return found.ToArray();
+            foreach (var c in m_Components) if (c is T t && !c.m_Destroyed) found.Add(t);
+            foreach (var child in m_Transform.m_Children) found.AddRange(child.gameObject.GetComponentsInChildren<T>(includeInactive));
+            return found.ToArray();
+        }
+
         public void SendMessage(string methodName) { World.SendMessage(this, methodName, null, false); }
         public void SendMessage(string methodName, object value) { World.SendMessage(this, methodName, value, true); }
 
