@@ -13,7 +13,7 @@ public class scenePanel_common : MonoBehaviour
             if (!string.IsNullOrEmpty(guizi.saveOpenInfoKey) && !guizi.GetCanOp())
             {
                 guizi.gameObject.SetActive(true);
-                guizi.onOpen();
+                guizi.showOpened();
             }
         }
     }
