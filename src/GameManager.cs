@@ -36,6 +36,7 @@ public class GameManager : MonoBehaviour
     public static GameObject talkPanelOBJ;
     public static GameObject SelePanelOBJ;
     public static GameObject tipPanelOBJ;
+    public static GameObject tipPanelNewOBJ;
     public static GameObject NoNetPanelOBJ;
     public static GameObject messageShowObj;
     public static bool storeInitOk = false;
@@ -142,7 +143,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     IEnumerator UploadConfig()
     {
-        string random = DateTime.Now.ToString("yyyymmddhhmmss");
+        string random = DateTime.Now.ToString("yyyyMMddHHmmss");
         WWW www = new WWW(updataURL + "/" + GameID + ".txt" + "?v=" + random);
         yield return www;
 
@@ -820,8 +821,8 @@ public class GameManager : MonoBehaviour
     #region tip操作
 
     /// <summary>
-    /// The panel is created once and reused. This overload and the timed one both store into
-    /// tipPanelOBJ.
+    /// The panel is created once and reused. This overload keeps its panel in tipPanelOBJ, the
+    /// timed one in tipPanelNewOBJ.
     /// </summary>
     public void showTip(int id)
     {
@@ -833,11 +834,11 @@ public class GameManager : MonoBehaviour
     }
     public void showTip(int id, float showTime, showTipPanel_new.OverCallback cb = null)
     {
-        if (tipPanelOBJ == null)
+        if (tipPanelNewOBJ == null)
         {
-            tipPanelOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel_new", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+            tipPanelNewOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/tipPanel_new", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
         }
-        tipPanelOBJ.GetComponent<showTipPanel_new>().showTalk(id, showTime, cb);
+        tipPanelNewOBJ.GetComponent<showTipPanel_new>().showTalk(id, showTime, cb);
     }
 
     #endregion

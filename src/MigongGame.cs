@@ -20,10 +20,10 @@ using UnityEngine.UI;
 
     void OnEnable()
     {
-        // Each enable puts the player back at the start and gives a fresh 120 seconds; isOver is
-        // not cleared here.
+        // Each enable puts the player back at the start and gives a fresh 120 seconds.
         player.localPosition = initPos.localPosition;
         timer = 120;
+        isOver = false;
     }
 
     void Start()
@@ -47,8 +47,7 @@ using UnityEngine.UI;
             timer = 0;
             op.gameObject.SetActive(true);
             dead.gameObject.SetActive(true);
-            // Stops the countdown so the fail UI is shown once; nothing in this class clears the
-            // flag again.
+            // Stops the countdown so the fail UI is shown once; the next enable clears the flag.
             isOver = true;
         }
     }

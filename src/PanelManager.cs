@@ -241,12 +241,13 @@ public class PanelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Parks the top panel without revealing the one below. panelList must not be empty.
+    /// Parks the top panel, or with dele destroys it, without revealing the one below. panelList
+    /// must not be empty.
     /// </summary>
     public void heidPanel(bool dele = false)
     {
         int count = panelList.Count;
-        closePanelMethod(count, false);
+        closePanelMethod(count, dele);
     }
 
 
@@ -368,12 +369,13 @@ public class PanelManager : MonoBehaviour
         }
         // The previous top is hidden only after the slide time (0 for other panels), so it stays
         // visible under the incoming panel. count was read before the push, so count - 1 is the
-        // previous top if the list is unchanged by then. Exceptions inside are swallowed.
+        // previous top while the incoming panel is still pushed; after going back it is left shown.
+        // Exceptions inside are swallowed.
         timerManager.GetInstance().addTimer(time, (int id, object user) =>
         {
             try
             {
-                if (HeidLastPanel && count > 0)
+                if (HeidLastPanel && count > 0 && panelList.Contains(obj))
                 {
                     GameObject lastPanel = panelList[count - 1];
                     lastPanel.transform.SetParent(transform, false);
@@ -453,14 +455,14 @@ public class PanelManager : MonoBehaviour
        
         obj.transform.SetParent(parent, false);
         obj.gameObject.SetActive(true);
-        obj.name = this.name;
+        obj.name = path;
         return obj;
     }
 
     /// <summary>
     /// Pops the top panel and shows the one beneath. Does nothing with fewer than two panels. If
-    /// the one beneath was destroyed, its saved path, name and flag are used to Load it again
-    /// instead.
+    /// the one beneath was destroyed, the top is popped and the saved path, name and flag are used
+    /// to Load it again instead.
     /// </summary>
     public void lastPanel(bool showInit = false, bool dele = false)
     {
@@ -475,6 +477,7 @@ public class PanelManager : MonoBehaviour
                 List<string> temppanelListInfo = new List<string>();
                 temppanelListInfo = panelListInfo[count - 2];
                 panelListInfo.RemoveAt(count - 2);
+                closePanelMethod(count - 1, dele);
 
                 string str = temppanelListInfo[2];
                 bool bool_ = false;
@@ -499,7 +502,8 @@ public class PanelManager : MonoBehaviour
             {
                 panel.transform.SetParent(pageRoot.GetChild(0), false);
                 panel.transform.localPosition = scenePanellocalcanPositionDic[panel.name];
-                // Jumps straight to the resting offset without a tween.
+                // Jumps straight to the resting offset, stopping a slide that is still running.
+                pageRoot.GetChild(0).DOKill();
                 pageRoot.GetChild(0).localPosition = sceneParPositionDic[panel.name];
             }
 

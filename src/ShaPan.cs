@@ -22,6 +22,11 @@ public class ShaPan : baseGuizi {
     List<int> needidsp = new List<int>();
     private void Awake()
     {
+        // Found here, before the first OnEnable uses them.
+        fd = this.transform.Find("fd");
+        ljdtra = this.transform.Find("ljd");
+        tstra = this.transform.Find("ts");
+        lztra = this.transform.Find("lz");
         // Keeps the inspector-set ids so every enable can restore the starting stack.
         for (int i = 0; i < needids.Count; i++)
         {
@@ -36,17 +41,12 @@ public class ShaPan : baseGuizi {
         {
             needids.Add(needidsp[i]);
         }
-        // fd is found in Start, so this fails if the object is enabled before Start has run.
         fd.localPosition = ljds[0];
         index = 0;
         UpdateLZ();
     }
     void Start()
     {
-        fd = this.transform.Find("fd");
-        ljdtra = this.transform.Find("ljd");
-        tstra = this.transform.Find("ts");
-        lztra = this.transform.Find("lz");
         UpdateLZ();
         // Runs again 0.1 s later, after other objects have finished their own setup.
         Invoke("UpdateLZ", 0.1f);
@@ -71,12 +71,11 @@ public class ShaPan : baseGuizi {
         try
         {
             // Shows the hint for the top id, with 1-based ids mapped to child index id - 1; an
-            // empty stack throws, and the catch retries the same call.
+            // empty stack throws, and the catch leaves every hint hidden.
             tstra.GetChild(needids[needids.Count - 1] - 1).gameObject.SetActive(true);
         }
         catch (Exception)
         {
-            tstra.GetChild(needids[needids.Count - 1] - 1).gameObject.SetActive(true);
         }
 
     }

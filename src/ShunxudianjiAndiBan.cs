@@ -42,10 +42,11 @@ public class ShunxudianjiAndiBan : baseGuizi {
     }
     void Check()
     {
-        // Only a prefix is checked, so a correct partial sequence keeps going.
+        // Only a prefix is checked, so a correct partial sequence keeps going; input longer than
+        // the answer is wrong too.
         for (int i = 0; i < now.Length; i++)
         {
-            if (now[i] != ans[i])
+            if (i >= ans.Length || now[i] != ans[i])
             {
                 // Clears the input as soon as a character is wrong, including the click that was
                 // just made.

@@ -238,8 +238,13 @@ public class SiLunPan : baseGuizi
             
             str1.GetChild(0).gameObject.SetActive(false);
             // The second button's highlight stays on for 0.45 s, just after the 0.4 s line is
-            // destroyed. A new swap within that time replaces hidetr, so the earlier highlight
-            // stays on.
+            // destroyed. A new swap within that time hides the earlier highlight at once and
+            // restarts the wait.
+            CancelInvoke("HideGo");
+            if (hidetr != null && hidetr != tr)
+            {
+                HideGo();
+            }
             hidetr = tr;
             this.Invoke("HideGo",0.45f);
             // 动画后关掉ui特效

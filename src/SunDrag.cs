@@ -12,14 +12,19 @@ public class SunDrag : baseGuizi,IBeginDragHandler ,IDragHandler,IEndDragHandler
 
     public void OnDrag(PointerEventData eventData)
     {
-        // The sun snaps to whatever object is under the pointer; this needs a raycast hit, or
-        // gameObject is null.
-        sun.position = eventData.pointerCurrentRaycast.gameObject.transform.position;
+        // The sun snaps to whatever object is under the pointer; over nothing it stays where it is.
+        if (eventData.pointerCurrentRaycast.gameObject != null)
+        {
+            sun.position = eventData.pointerCurrentRaycast.gameObject.transform.position;
+        }
     }
 
     public void OnEndDrag(PointerEventData eventData)
     {
-        sun.position = eventData.pointerCurrentRaycast.gameObject.transform.position;
+        if (eventData.pointerCurrentRaycast.gameObject != null)
+        {
+            sun.position = eventData.pointerCurrentRaycast.gameObject.transform.position;
+        }
     }
 
     

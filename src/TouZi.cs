@@ -47,6 +47,8 @@ public class TouZi : baseGuizi
     private void OnEnable()
     {
         timer.GetComponent<TimerCount>().enabled = false;       // 关掉计数器
+        // A round cut short by disabling the panel leaves the bet panel closed; it opens again here.
+        showChoose.GetComponent<Image>().raycastTarget = true;
         // GetGold also refreshes curGold, which the bet buttons rely on.
         goldText.text = GetGold().ToString();
         botText.text = otherInfo.getInfo(135);
@@ -105,6 +107,9 @@ public class TouZi : baseGuizi
                 // Clearing the stake display keeps a second press from starting another round; the
                 // stake itself stays in outGold.
                 cGoldText.text = "0";
+                // The bet panel cannot be reopened until the result shows, so outGold stays this
+                // round's stake.
+                showChoose.GetComponent<Image>().raycastTarget = false;
                 StartCoroutine(CountTime());
                 timer.GetComponent<TimerCount>().enabled = true;
             }

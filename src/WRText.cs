@@ -47,6 +47,8 @@ public class WRText : MonoBehaviour {
         bool cjDone4 = false;
         bool cjDone5 = false;
 
+        // Set first, so the flags below see this achievement too.
+        infoall[index] = "1";
         for (int i = 0; i < 7; i++)
         {
             if (i == 2 && (string)infoall[2] == "1")

@@ -38,7 +38,10 @@ public class XiaoFangHe : baseGuizi
         // Only the solved flags are reset on enable; drawn lines and the line state fields keep
         // their old values.
         bvs = new bool[5];
-        selectTr.gameObject.SetActive(true);
+        if (selectTr != null)
+        {
+            selectTr.gameObject.SetActive(true);
+        }
         for(int i=0;i<buts.Length;i++)
         {
             buts[i].GetComponent<Image>().color = hc;

@@ -520,13 +520,15 @@ public class uiManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Sizes the content for at least six slots: 3 items gives 574, 10 items gives 94*10+10 = 950.
+    /// Builds and sizes at least six slots, as addItem expects: 3 items gives 574, 10 items gives
+    /// 94*10+10 = 950.
     /// </summary>
     public void initItemRoot(int item_count)
     {
-        for (int i = 0; i < itemRoot.childCount; i++)
+        // Destroyed immediately, last first, so the new slots below start at index 0.
+        for (int i = itemRoot.childCount - 1; i >= 0; i--)
         {
-            Destroy(itemRoot.GetChild(0).gameObject);
+            DestroyImmediate(itemRoot.GetChild(i).gameObject);
         }
         int num = 0;
         if (item_count < 7)
@@ -538,7 +540,7 @@ public class uiManager : MonoBehaviour
             num = item_count;
         }
 
-        for (int i = 0; i < item_count; i++)
+        for (int i = 0; i < num; i++)
         {
             Transform tr = Instantiate(itemClone);
             tr.SetParent(itemRoot, false);

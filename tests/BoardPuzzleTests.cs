@@ -24,9 +24,11 @@ public class BoardPuzzleTests : World
         box.lds = new Vector2[10];
         for (int i = 0; i < 10; i++) box.lds[i] = new Vector2(i < 5 ? 0 : 100, i % 5 * 10);
         box.sc = Color.black;
+        box.hc = new Color(0.5f, 0.5f, 0.5f, 1f);
         box.dt = Node(root, "dt").transform;
         Opened(box);
         Start(root);
+        Assert.Equal(box.hc, root.transform.Find("1").GetComponent<Image>().color);
         Click(root, "2l");
         Click(root, "3");
         Assert.NotEqual(Color.black, root.transform.Find("2l").GetComponent<Image>().color);
@@ -68,7 +70,7 @@ public class BoardPuzzleTests : World
         pan.p1 = rings[0]; pan.p2 = rings[1]; pan.p3 = rings[2]; pan.p4 = rings[3];
         pan.d1s = lights[0]; pan.d2s = lights[1]; pan.d3s = lights[2]; pan.d4s = lights[3];
         pan.jdts = bars;
-        pan.but1s = Children(root, "b/1p1", "b/1p3", "b/1p4");
+        pan.but1s = Children(root, "b/1p1", "b/1p3", "b/1p4", "b/1p5");
         foreach (Transform b in pan.but1s) Node(b.gameObject, "hl");
         pan.but2s = pan.but3s = pan.but4s = new Transform[0];
         Opened(pan);
@@ -84,6 +86,11 @@ public class BoardPuzzleTests : World
         Assert.True(lights[0][2].Find("on").gameObject.activeSelf);
         Assert.Equal(1f, bars[0].GetComponent<Image>().fillAmount, 3);
         Assert.True(Solved(pan));
+        // Two swaps in quick succession: both second buttons' highlights go out.
+        foreach (string b in new[] { "b/1p3", "b/1p4", "b/1p5", "b/1p3" }) Click(root, b);
+        Host.Run(0.5f);
+        Assert.False(root.transform.Find("b/1p4/hl").gameObject.activeSelf);
+        Assert.False(root.transform.Find("b/1p3/hl").gameObject.activeSelf);
     }
 
     [Fact]
@@ -94,10 +101,11 @@ public class BoardPuzzleTests : World
         foreach (string part in new[] { "fd", "ts/1", "ts/2", "ts/3", "lz/0", "lz/1", "lz/2" }) Node(root, part);
         for (int i = 0; i < 4; i++) { Node(root, "ljd/" + i + "/off"); Node(root, "ljd/" + i + "/on").SetActive(false); }
         ShaPan pan = Add<ShaPan>(root);
-        pan.ljds = new[] { new Vector2(0, 0), new Vector2(10, 0), new Vector2(20, 0), new Vector2(30, 0) };
+        pan.ljds = new[] { new Vector2(5, 0), new Vector2(10, 0), new Vector2(20, 0), new Vector2(30, 0) };
         pan.needids = new List<int> { 1 };
         Opened(pan);
         Start(root);
+        Assert.Equal(new Vector3(5, 0, 0), root.transform.Find("fd").localPosition);
         pan.ljdClick("29");
         Assert.Equal(new List<int> { 1 }, pan.needids);
         pan.ljdClick("12");
@@ -109,6 +117,10 @@ public class BoardPuzzleTests : World
         Host.Run(0.6f);
         Assert.Equal(new Vector3(20, 0, 0), root.transform.Find("fd").localPosition);
         Assert.Contains("shuji", game.itemList);
+        pan.ljdClick("11");
+        Assert.Empty(pan.needids);
+        Assert.False(root.transform.Find("ts/1").gameObject.activeSelf);
+        pan.ljdClick("20");
         pan.ljdClick("39");
         Assert.True(Solved(pan));
         Assert.DoesNotContain("shuji", game.itemList);
@@ -272,6 +284,9 @@ public class BoardPuzzleTests : World
         dice.Dtoggle.isOn = false;
         dice.Xtoggle.isOn = true;
         Click(root, "choose/start");
+        // The bet panel stays shut until the result shows.
+        Assert.False(Host.Click(dice.showChoose.gameObject));
+        Host.Click(dice.hundredBtn.gameObject);
         Host.Run(5.1f);
         Assert.Equal("200", dice.goldText.text);
         Assert.Equal(otherInfo.getInfo(137), dice.botText.text);
@@ -322,6 +337,14 @@ public class BoardPuzzleTests : World
         Assert.True(maze.dead.activeSelf);
         Assert.True(maze.op.activeSelf);
         Assert.Equal("0", maze.time.text);
+        // Another try: the countdown runs again and can fail again.
+        maze.dead.SetActive(false);
+        root.SetActive(false);
+        Start(root);
+        Host.Run(0.5f);
+        Assert.Equal("119", maze.time.text);
+        Host.Run(120f);
+        Assert.True(maze.dead.activeSelf);
     }
 
     [Fact]

@@ -97,6 +97,9 @@ public class CodePuzzleTests : World
         Assert.True(root.transform.Find("a/mark").gameObject.activeSelf);
         Click(root, "b");
         Assert.True(Solved(order));
+        // A click past the answer's length is a wrong sequence: it clears the marks.
+        Click(root, "a");
+        Assert.False(root.transform.Find("a/mark").gameObject.activeSelf);
     }
 
     [Fact]

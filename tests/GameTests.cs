@@ -79,12 +79,23 @@ public class GameTests : World
         Host.Step();
         Assert.NotNull(GameObject.Find("Canvas_scene/PanelRoot/container/scene1"));
         Assert.Equal("scene1", GameManager.GetInstance().GetCurSceneTX());
+        Assert.Equal(new[] { "scene1" }, panels.panelList.ConvertAll(p => p.name));
+        Assert.False(scene2.activeSelf);
+        // Going back while scene2 still slides in leaves scene1 shown in its place.
+        Host.Run(0.9f);
+        game.showPanel("scene2");
+        Host.Step();
+        panels.lastPanel();
+        Host.Run(0.9f);
+        Assert.True(GameObject.Find("Canvas_scene/PanelRoot/container/scene1").activeSelf);
+        Assert.Equal(new Vector3(1136, 320, 0), GameObject.Find("Canvas_scene/PanelRoot/container").transform.localPosition);
         GameObject look = panels.Load("", "Event_Look", false) as GameObject;
         Assert.Same(look.transform, panels.GetPanel("Event_Look"));
         panels.heidPanel();
         Assert.False(look.activeSelf);
-        panels.LoadOther("Prefabs/public/storePanel", UI("uiPanel").transform);
+        GameObject store = panels.LoadOther("Prefabs/public/storePanel", UI("uiPanel").transform) as GameObject;
         Assert.True(Shown("Prefabs/public/storePanel"));
+        Assert.Equal("Prefabs/public/storePanel", store.name);
     }
 
     [Fact]
@@ -110,6 +121,15 @@ public class GameTests : World
         game.useItem("a", true);
         Assert.Equal(new[] { "shuji", "c", "item" }, new[] { Slot(0), Slot(1), Slot(2) });
         Assert.Equal(new[] { "shuji", "c" }, SQLManager.GetInstance().GetItemList());
+        // A rebuild from the game's list: six slots again, filled in order, and the next item fits.
+        Host.RegisterAsset("item1/shuji", new Sprite());
+        Host.RegisterAsset("item1/c", new Sprite());
+        uiManager.instance.updataItemList();
+        Host.Step();
+        Assert.Equal(6, Root.Find("uiPanel/mask/itemRoot/root/Viewport/root").childCount);
+        Assert.Equal(new[] { "shuji", "c" }, new[] { Slot(0), Slot(1) });
+        uiManager.instance.GetItem(null, "d");
+        Assert.Equal("d", Slot(2));
         Click(ui, "mask/itemRoot/huiqu");
         Host.Run(0.3f);
         Assert.False(ui.transform.Find("mask/itemRoot").gameObject.activeSelf);
@@ -258,13 +278,11 @@ public class GameTests : World
         Assert.False(tip.activeSelf);
         gm.showTip(137);
         Assert.True(tip.activeSelf);
-        Object.Destroy(tip);
-        Host.Step();
         bool tipOver = false;
         gm.showTip(135, 1f, () => tipOver = true);
         Host.Run(1.1f);
         Assert.True(tipOver);
-        Assert.False(GameManager.tipPanelOBJ.activeSelf);
+        Assert.False(GameManager.tipPanelNewOBJ.activeSelf);
 
         bool talked = false;
         gm.showTalk(1, () => talked = true);
@@ -437,6 +455,8 @@ public class GameTests : World
         Assert.True(record.GetInfo(3));
         Assert.False(record.GetInfo(2));
         Assert.Equal("1", System.IO.File.ReadAllLines(file)[3]);
+        foreach (int i in new[] { 2, 4, 5 }) record.SetInfo(i);
+        Assert.Equal("1", System.IO.File.ReadAllLines(file)[6]);
         Click(panel, "root/close");
         Assert.True(panel == null);
     }

@@ -180,6 +180,8 @@ public class SceneMechanismTests : World
         var pointer = new PointerEventData(null) { pointerCurrentRaycast = new RaycastResult { gameObject = spot } };
         drag.OnDrag(pointer);
         Assert.Equal(new Vector3(5, 6, 0), drag.sun.position);
+        drag.OnEndDrag(new PointerEventData(null));
+        Assert.Equal(new Vector3(5, 6, 0), drag.sun.position);
     }
 
     [Fact]

@@ -91,6 +91,19 @@ namespace DG.Tweening
             runner.tweens.Add(t);
         }
 
+        internal static int Kill(UnityEngine.Object target, bool complete)
+        {
+            int killed = 0;
+            if (runner == null) return killed;
+            foreach (var t in runner.tweens.ToArray())
+            {
+                if (t.killed || !ReferenceEquals(t.target, target)) continue;
+                t.Kill(complete);
+                killed++;
+            }
+            return killed;
+        }
+
         private void Update()
         {
             foreach (var t in tweens.ToArray())
@@ -234,6 +247,9 @@ namespace DG.Tweening
                     UnityEngine.Random.Range(-1f, 1f) * strength.z) * fade;
             });
         }
+
+        /// <summary>Kills the live tweens made on this target; returns how many.</summary>
+        public static int DOKill(this Component target, bool complete = false) { return TweenRunner.Kill(target, complete); }
 
         public static Tweener DOFade(this Image target, float endValue, float duration)
         {

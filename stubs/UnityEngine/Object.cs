@@ -106,6 +106,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) { return World.StartCoroutine(this, routine); }
         public void StopAllCoroutines() { World.StopCoroutines(this); }
         public void Invoke(string methodName, float time) { World.AddInvoke(this, methodName, time); }
+        public void CancelInvoke(string methodName) { World.CancelInvokes(this, methodName); }
     }
 
     public class ScriptableObject : Object { }
