@@ -20,7 +20,7 @@ public class PanelManager : MonoBehaviour
     private GameObject panelShowRoot;
     private float checkTime = 0;
 
-    #region 呄咇場宎
+    #region 面板列表
     public List<GameObject> panelList = new List<GameObject>();
     /// <summary>
     /// Kept index-aligned with panelList. Each entry holds path, name and the HeidLastPanel flag as
@@ -406,7 +406,7 @@ public class PanelManager : MonoBehaviour
         GameManager.GetInstance().SetCurSceneTX(obj.name);
         panelList.Add(obj);
 
-        #region 嬍虫隅砃
+        #region 保存面板信息
 
         // Stored as text because the info list holds strings. lastPanel treats only "true" as
         // true.
