@@ -181,7 +181,7 @@ public class GameManager : MonoBehaviour
 
     private void showInChina()
     {
-        GameObject chinaOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/gotoChina", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+        PanelManager.GetInstance().LoadOther("Prefabs/public/gotoChina", GameObject.Find("Canvas_ui/Root").transform);
     }
 
     /// <summary>
@@ -660,7 +660,7 @@ public class GameManager : MonoBehaviour
 
     public void showStore()
     {
-        GameObject sotrePanel = PanelManager.GetInstance().LoadOther("Prefabs/public/storePanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+        PanelManager.GetInstance().LoadOther("Prefabs/public/storePanel", GameObject.Find("Canvas_ui/Root").transform);
     }
 
     public void BuyProduct(string productName)
@@ -900,7 +900,7 @@ public class GameManager : MonoBehaviour
 
     public void showUpdataSJ()
     {
-        GameObject showUpdataSJ = PanelManager.GetInstance().LoadOther("Prefabs/public/UpdataSJ", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+        PanelManager.GetInstance().LoadOther("Prefabs/public/UpdataSJ", GameObject.Find("Canvas_ui/Root").transform);
     }
 
     /// <summary>
@@ -908,7 +908,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void showSelep(int id, float time)
     {
-        GameObject showSelep = PanelManager.GetInstance().LoadOther("Prefabs/public/sleepPanel", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+        PanelManager.GetInstance().LoadOther("Prefabs/public/sleepPanel", GameObject.Find("Canvas_ui/Root").transform);
         timerManager.GetInstance().addTimer(time, showTipOBJ, id);
     }
 
@@ -1014,7 +1014,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void showDead(int sceneID)
     {
-        GameObject deadOBJ = PanelManager.GetInstance().LoadOther("Prefabs/public/deadheiping", GameObject.Find("Canvas_ui/Root").transform) as GameObject;
+        PanelManager.GetInstance().LoadOther("Prefabs/public/deadheiping", GameObject.Find("Canvas_ui/Root").transform);
 
         timerManager.GetInstance().addTimer(2, delegate (int id, object obj)
         {

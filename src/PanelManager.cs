@@ -305,10 +305,7 @@ public class PanelManager : MonoBehaviour
     /// </summary>
     int getTimeC()
     {
-        DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1, 0, 0, 0, 0));
-        DateTime nowTime = DateTime.Now;
-        long Millisecond = (long)Math.Round((nowTime - startTime).TotalMilliseconds, MidpointRounding.AwayFromZero);
-        return int.Parse(ConvertDateTimeInt(nowTime).ToString());
+        return ConvertDateTimeInt(DateTime.Now);
     }
     private int ConvertDateTimeInt(DateTime time)
     {
@@ -337,7 +334,7 @@ public class PanelManager : MonoBehaviour
         if (obj == null)
         {
             obj = Resources.Load(path + name) as GameObject;
-            obj = (GameObject)Instantiate(obj);
+            obj = Instantiate(obj);
             obj.name = obj.name.Replace("(Clone)", string.Empty);
         }
 
@@ -450,7 +447,7 @@ public class PanelManager : MonoBehaviour
         if (obj == null)
         {
             obj = Resources.Load(path) as GameObject;
-            obj = (GameObject)Instantiate(obj);
+            obj = Instantiate(obj);
         }
        
         obj.transform.SetParent(parent, false);
@@ -474,8 +471,7 @@ public class PanelManager : MonoBehaviour
             if (panel == null)
             {
                 panelList.Remove(panel);
-                List<string> temppanelListInfo = new List<string>();
-                temppanelListInfo = panelListInfo[count - 2];
+                List<string> temppanelListInfo = panelListInfo[count - 2];
                 panelListInfo.RemoveAt(count - 2);
                 closePanelMethod(count - 1, dele);
 
@@ -559,7 +555,7 @@ public class PanelManager : MonoBehaviour
             waitingPanel = null;
         }
         GameObject obj = Resources.Load("Prefabs/public/waiting") as GameObject;
-        obj = (GameObject)Instantiate(obj);
+        obj = Instantiate(obj);
         obj.transform.SetParent(parent, false);
         obj.gameObject.SetActive(true);
         waitingPanel = obj;

@@ -91,7 +91,6 @@ public class Zhizhenmimaguizi : baseGuizi
                 if(state == true)
                 {
                     // Down wraps with +9: from 1, a step of 3 gives -2, which becomes 7.
-                    int i = v;
                     v --;
                     if(v<1){
                         v += 9;
@@ -124,7 +123,6 @@ public class Zhizhenmimaguizi : baseGuizi
             {
                 if(state == true)
                 {
-                    int i = v;
                     v -= 2;
                     if(v<1){
                         v+=9;
@@ -156,7 +154,6 @@ public class Zhizhenmimaguizi : baseGuizi
             {
                 if(state == true)
                 {
-                    int i = v;
                     v -= 3;
                     if(v<1){
                         v+=9;
@@ -187,7 +184,6 @@ public class Zhizhenmimaguizi : baseGuizi
             {
                 if(state == true)
                 {
-                    int i = v;
                     v -= 4;
                     if(v<1){
                         v+=9;

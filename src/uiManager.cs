@@ -627,7 +627,7 @@ public class uiManager : MonoBehaviour
         }
         // A copy flies in so the scene object itself is not moved. Reparenting to the HUD with
         // worldPositionStays keeps it in place at the start of the tween.
-        GameObject obj = Instantiate(item.gameObject, item.position, item.rotation, item.parent) as GameObject;
+        GameObject obj = Instantiate(item.gameObject, item.position, item.rotation, item.parent);
         item = obj.transform;
         item.SetParent(transform, true);
         item.gameObject.SetActive(true);
