@@ -24,14 +24,14 @@ public class YaoGan : MonoBehaviour,IPointerEnterHandler,IPointerExitHandler,IPo
     public void OnPointerExit(PointerEventData eventData)
     {
         isupdate = false;
-        base.transform.localPosition = Vector3.zero;
+        transform.localPosition = Vector3.zero;
 
     }
 
     public void OnPointerUp(PointerEventData eventData)
     {
         isupdate = false;
-        base.transform.localPosition = Vector3.zero;
+        transform.localPosition = Vector3.zero;
     }
 
     public TrigglePW tp;
