@@ -45,9 +45,9 @@ public class Achievement : MonoBehaviour {
         string[] strs = info.Split(',');
         for (int i = 0; i < strs.Length; i++)
         {
-            int AAA = PlayerPrefs.GetInt("jiandaoshou",0);
-            Debug.Log("jiandaoshou" + AAA);
-            if (AAA == 1)
+            int jiandaoshou = PlayerPrefs.GetInt("jiandaoshou",0);
+            Debug.Log("jiandaoshou" + jiandaoshou);
+            if (jiandaoshou == 1)
             {
                 Unlock(strs[i]);
             }

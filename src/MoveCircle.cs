@@ -94,12 +94,12 @@ using UnityEngine.UI;
     /// </summary>
     bool isYiDongOk(Vector2 v)
     {
-        bool vv = true;
+        bool canMove = true;
         foreach (var item in walls)
         {
             if (Vector2.Distance(item.localPosition, v) < 45f)
             {
-                vv = false;
+                canMove = false;
             }
         }
         foreach (var item in circle)
@@ -107,10 +107,10 @@ using UnityEngine.UI;
             if (item == curOP) continue;
             if (Vector2.Distance(item.localPosition, v) < 45f)
             {
-                vv = false;
+                canMove = false;
             }
         }
-        return vv;
+        return canMove;
     }
     void Check()
     {

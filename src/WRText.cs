@@ -132,14 +132,14 @@ public class WRText : MonoBehaviour {
             return null;
         }
         string line;
-        ArrayList aa = new ArrayList();
+        ArrayList lines = new ArrayList();
         while ((line = sr.ReadLine()) != null)
         {
-            aa.Add(line);
+            lines.Add(line);
         }
         sr.Close();
         sr.Dispose();
-        return aa;
+        return lines;
     }
 
     void DeleteFile(string path, string name)

@@ -47,15 +47,15 @@ public class putItem_op_canGet_hualun : baseGuizi {
         itemRoot = this.transform.Find("itemRoot");
         // Saved state has the form "a,null,b", one entry per slot, with "null" for an empty slot.
         string a = SQLManager.GetInstance().GetPutItemState_canGet(saveCanGetPutOpIndex, LevelInGame, sceneInGame);
-        string[] iii = a.Split(',');
+        string[] savedItems = a.Split(',');
         for (int i = 0; i < itemRoot.childCount; i++)
         {
             // If the saved entry count differs from the slot count, the save is ignored and slots
             // keep their scene state.
-            if (iii.Length == itemRoot.childCount && iii[i] != "null")
+            if (savedItems.Length == itemRoot.childCount && savedItems[i] != "null")
             {
                 itemRoot.GetChild(i).gameObject.SetActive(true);
-                itemRoot.GetChild(i).Find(iii[i]).gameObject.SetActive(true);
+                itemRoot.GetChild(i).Find(savedItems[i]).gameObject.SetActive(true);
             }
         }
         string[] strs = useItems.Split(',');
