@@ -115,8 +115,8 @@ public class shitoujiandaobu : baseGuizi {
     }
     void PD()
     {
-        // Only 1 and 0, 2 and 1, and 0 and 2 count as player wins; 1 and 0, 2 and 1, and 0 and 2
-        // for the NPC are losses.
+        // Player against NPC: 1 beats 2, 2 beats 0 and 0 beats 1; the reverse pairs are losses
+        // and equal throws are ties.
         bz.DOScale(0,0);
         L.GetChild(thisplayerOJBK).GetComponent<Image>().color = new Color(1f,1f,1f,0f);
         L.GetChild(thisplayerOJBK).gameObject.SetActive(true);
